@@ -1,0 +1,8 @@
+namespace Shared.DI
+{
+    public interface IDependencyResolver  
+    {
+        T Resolve<T>();
+    }
+
+}

@@ -1,0 +1,21 @@
+using Shared.DI;
+
+namespace Shared.DI
+{
+    public static class DependencyContext
+    {
+        static IDependencyResolver _container;
+        public static IDependencyResolver CurrentContainer
+        {
+            get
+            {
+                return _container;
+            }
+            set
+            {
+                _container = value;
+
+            }
+        }
+    }
+}

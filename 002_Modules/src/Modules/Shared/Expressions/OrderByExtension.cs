@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+
+namespace Shared.Expressions
+{
+    public static class OrderByExtension
+    {
+        private static IOrderedQueryable<T> OrderBy<T>(this IQueryable<T> query, string memberName, string methodeName)
+        {
+            var parameters = new ParameterExpression[] { Expression.Parameter(typeof(T), String.Empty) };
+            PropertyInfo propInfo = typeof(T).GetProperty(memberName);
+
+
+            return query.Provider.CreateQuery(
+                Expression.Call(
+              typeof(Queryable), methodeName,
+               new Type[] { typeof(T), propInfo.PropertyType },
+               query.Expression,
+               Expression.Lambda(Expression.Property(parameters[0], propInfo), parameters))
+                ) as IOrderedQueryable<T>;
+        }
+
+        public static IOrderedQueryable<T> OrderBy<T>(this IQueryable<T> query, string memberName)
+        {
+            return query.OrderBy(memberName, "OrderBy");
+        }
+
+        public static IOrderedQueryable<T> OrderByDescending<T>(this IQueryable<T> query, string memberName)
+        {
+            return query.OrderBy(memberName,  "OrderByDescending");
+        }
+
+
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Core.IRepository
+{
+    public interface IUnitOfWork : IDisposable
+    {
+        bool Commit();
+    }
+}
