@@ -1,0 +1,8 @@
+using Core.Domain;
+
+namespace Core.IRepository
+{
+    public interface IPersonRepository : IRepository<int, Person>
+    {
+    }
+}
