@@ -17,6 +17,7 @@ namespace DI
 
 
 			 });
+			Policies.Interceptors(new AspectInterceptorPolicy());
 		}
 	}
 }
