@@ -1,7 +1,10 @@
+using Core.Dtos;
 using Core.IServices;
 using Core.Queries;
 using DI;
+using Repositories;
 using StructureMap.Pipeline;
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -18,6 +21,59 @@ namespace Tests
         public PersonServiceTests()
         {
             service = Bootstrapper.Resolve<IPersonService>();
+            Execute("DELETE FROM \"Persons\"");
+        }
+
+        private static void Execute(string sql)
+        {
+            Bootstrapper.Resolve<PersonsEntities>().Database.ExecuteSqlCommand(sql);
+        }
+
+        private int Add(string firstName, string lastName)
+        {
+            var response = service.Add(new PersonDto { FirstName = firstName, LastName = lastName });
+            Assert.True(response.Success, response.ErrorMessage);
+            return response.Value;
+        }
+
+        [Fact]
+        public void AddReturnsTheNewIdThatFindByIdFinds()
+        {
+            var id = Add("John", "Smith");
+
+            var person = service.FindById(id).Value;
+
+            Assert.Equal(new[] { id.ToString(), "John", "Smith" }, new[] { person.Id.ToString(), person.FirstName, person.LastName });
+        }
+
+        [Fact]
+        public void AddWithoutFirstNameBreaksItsRule()
+        {
+            var response = service.Add(new PersonDto { FirstName = "", LastName = "Smith" });
+
+            Assert.False(response.Success);
+            Assert.Equal("FirstName", Assert.Single(response.BrokenRules).PropertyName);
+        }
+
+        [Fact]
+        public void FindByMatchesANamePrefixAndPagesSortedWithCount()
+        {
+            Add("Ann", "Lee");
+            Add("Bob", "Annan");
+            Add("Cid", "Zorn");
+            Add("Anna", "Berg");
+
+            Assert.Equal(3, service.FindBy(new PersonQuery { Name = "Ann" }).List.Count);
+
+            var query = new PersonQuery { Name = "Ann", PagingEnabled = true, SortColumn = "LastName", SortAscending = true, PageNumber = 1, PageSize = 2, Count = true };
+            var page = service.FindBy(query);
+            Assert.Equal(new[] { "Annan", "Berg" }, page.List.Select(p => p.LastName));
+            Assert.Equal(3, page.TotalCount);
+            Assert.Equal(2, page.PageCount);
+
+            query.SortAscending = false;
+            query.PageNumber = 2;
+            Assert.Equal(new[] { "Annan" }, service.FindBy(query).List.Select(p => p.LastName));
         }
 
         [Fact]
@@ -27,6 +83,31 @@ namespace Tests
 
             Assert.False(response.Success);
             Assert.Contains("SortColumn not defined", response.ErrorMessage);
+        }
+
+        [Fact]
+        public void FindByIdIsCachedUntilEditDropsIt()
+        {
+            var id = Add("John", "Smith");
+            service.FindById(id);
+            Execute($"UPDATE \"Persons\" SET \"FirstName\" = 'Changed' WHERE \"Id\" = {id}");
+            Assert.Equal("John", service.FindById(id).Value.FirstName);
+
+            Assert.True(service.Edit(id, new PersonDto { Id = id, FirstName = "Jane", LastName = "Smith" }).Success);
+
+            Assert.Equal("Jane", service.FindById(id).Value.FirstName);
+        }
+
+        [Fact]
+        public void DeleteRemovesThePersonAndAnUnknownIdStillSucceeds()
+        {
+            var id = Add("John", "Smith");
+            service.FindById(id);
+
+            Assert.True(service.Delete(id).Success);
+
+            Assert.Null(service.FindById(id).Value);
+            Assert.True(service.Delete(id).Success);
         }
     }
 }
