@@ -2,9 +2,12 @@ using Core.Dtos;
 using Core.IServices;
 using Core.Queries;
 using DI;
+using Host;
 using Repositories;
 using StructureMap.Pipeline;
 using System.Linq;
+using System.ServiceModel;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Tests
@@ -108,6 +111,24 @@ namespace Tests
 
             Assert.Null(service.FindById(id).Value);
             Assert.True(service.Delete(id).Success);
+        }
+
+        [Fact]
+        public async Task TheHostServesAddAndFindByIdOverHttp()
+        {
+            // On a thread of its own: Mono's WCF leaves its channels' TransactionScope on the thread that opens them
+            var found = await Task.Factory.StartNew(() =>
+            {
+                using (var host = Program.CreateHost())
+                {
+                    host.Open();
+                    var client = new ChannelFactory<IPersonService>(new BasicHttpBinding(), new EndpointAddress(host.BaseAddresses[0])).CreateChannel();
+                    var id = client.Add(new PersonDto { FirstName = "John", LastName = "Smith" }).Value;
+                    return client.FindById(id).Value;
+                }
+            }, TaskCreationOptions.LongRunning);
+
+            Assert.Equal("Smith", found.LastName);
         }
     }
 }
