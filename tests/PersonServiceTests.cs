@@ -14,7 +14,10 @@ namespace Tests
 {
     public class PersonServiceTests
     {
-        private readonly IPersonService service;
+        /// <summary>
+        /// Each call's own service and PersonsEntities, as the host takes them
+        /// </summary>
+        private static IPersonService Service => Bootstrapper.Resolve<IPersonService>();
 
         static PersonServiceTests()
         {
@@ -23,7 +26,6 @@ namespace Tests
 
         public PersonServiceTests()
         {
-            service = Bootstrapper.Resolve<IPersonService>();
             Execute("DELETE FROM \"Persons\"");
         }
 
@@ -34,7 +36,7 @@ namespace Tests
 
         private int Add(string firstName, string lastName)
         {
-            var response = service.Add(new PersonDto { FirstName = firstName, LastName = lastName });
+            var response = Service.Add(new PersonDto { FirstName = firstName, LastName = lastName });
             Assert.True(response.Success, response.ErrorMessage);
             return response.Value;
         }
@@ -44,15 +46,15 @@ namespace Tests
         {
             var id = Add("John", "Smith");
 
-            var person = service.FindById(id).Value;
+            var person = Service.FindById(id).Value;
 
-            Assert.Equal(new[] { id.ToString(), "John", "Smith" }, new[] { person.Id.ToString(), person.FirstName, person.LastName });
+            Assert.Equal((id, "John", "Smith"), (person.Id, person.FirstName, person.LastName));
         }
 
         [Fact]
         public void AddWithoutFirstNameBreaksItsRule()
         {
-            var response = service.Add(new PersonDto { FirstName = "", LastName = "Smith" });
+            var response = Service.Add(new PersonDto { FirstName = "", LastName = "Smith" });
 
             Assert.False(response.Success);
             Assert.Equal("FirstName", Assert.Single(response.BrokenRules).PropertyName);
@@ -66,23 +68,23 @@ namespace Tests
             Add("Cid", "Zorn");
             Add("Anna", "Berg");
 
-            Assert.Equal(3, service.FindBy(new PersonQuery { Name = "Ann" }).List.Count);
+            Assert.Equal(3, Service.FindBy(new PersonQuery { Name = "Ann" }).List.Count);
 
             var query = new PersonQuery { Name = "Ann", PagingEnabled = true, SortColumn = "LastName", SortAscending = true, PageNumber = 1, PageSize = 2, Count = true };
-            var page = service.FindBy(query);
+            var page = Service.FindBy(query);
             Assert.Equal(new[] { "Annan", "Berg" }, page.List.Select(p => p.LastName));
             Assert.Equal(3, page.TotalCount);
             Assert.Equal(2, page.PageCount);
 
             query.SortAscending = false;
             query.PageNumber = 2;
-            Assert.Equal(new[] { "Annan" }, service.FindBy(query).List.Select(p => p.LastName));
+            Assert.Equal(new[] { "Annan" }, Service.FindBy(query).List.Select(p => p.LastName));
         }
 
         [Fact]
         public void PagingWithoutSortColumnBecomesAnErrorResponse()
         {
-            var response = service.FindBy(new PersonQuery { PagingEnabled = true });
+            var response = Service.FindBy(new PersonQuery { PagingEnabled = true });
 
             Assert.False(response.Success);
             Assert.Contains("SortColumn not defined", response.ErrorMessage);
@@ -92,25 +94,25 @@ namespace Tests
         public void FindByIdIsCachedUntilEditDropsIt()
         {
             var id = Add("John", "Smith");
-            service.FindById(id);
+            Service.FindById(id);
             Execute($"UPDATE \"Persons\" SET \"FirstName\" = 'Changed' WHERE \"Id\" = {id}");
-            Assert.Equal("John", service.FindById(id).Value.FirstName);
+            Assert.Equal("John", Service.FindById(id).Value.FirstName);
 
-            Assert.True(service.Edit(id, new PersonDto { Id = id, FirstName = "Jane", LastName = "Smith" }).Success);
+            Assert.True(Service.Edit(id, new PersonDto { Id = id, FirstName = "Jane", LastName = "Smith" }).Success);
 
-            Assert.Equal("Jane", service.FindById(id).Value.FirstName);
+            Assert.Equal("Jane", Service.FindById(id).Value.FirstName);
         }
 
         [Fact]
         public void DeleteRemovesThePersonAndAnUnknownIdStillSucceeds()
         {
             var id = Add("John", "Smith");
-            service.FindById(id);
+            Service.FindById(id);
 
-            Assert.True(service.Delete(id).Success);
+            Assert.True(Service.Delete(id).Success);
 
-            Assert.Null(service.FindById(id).Value);
-            Assert.True(service.Delete(id).Success);
+            Assert.Null(Service.FindById(id).Value);
+            Assert.True(Service.Delete(id).Success);
         }
 
         [Fact]
