@@ -87,7 +87,7 @@ namespace Tests
             var response = Service.FindBy(new PersonQuery { PagingEnabled = true });
 
             Assert.False(response.Success);
-            Assert.Contains("SortColumn not defined", response.ErrorMessage);
+            Assert.Equal("PagingEnabled enabled but SortColumn not defined", response.ErrorMessage);
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace Services.Aspects
             Guid logId;
             logger.Log(ex, out logId);
             response.Success = false;
-            response.ErrorMessage = ex.ToString();
+            response.ErrorMessage = ex.Message;
         }
     }
 }
