@@ -52,7 +52,7 @@ namespace Shared.Cache
 
         public T Get<T>(string storageKey)
         {
-            return (T)cache.Get(storageKey);
+            return (T)(cache.Get(storageKey) ?? default(T));
         }
 
         /// <summary>
