@@ -10,5 +10,5 @@ if ! pg_isready -q -h 127.0.0.1; then
 fi
 if ! psql -h 127.0.0.1 -U postgres -Atc "SELECT 1 FROM pg_database WHERE datname = 'persons'" | grep -q 1; then
     createdb -h 127.0.0.1 -U postgres persons
-    psql -h 127.0.0.1 -U postgres -d persons -q -f "$(dirname "$0")/../005_Repositories/src/Repositories/PersonsModel.sql"
+    psql -h 127.0.0.1 -U postgres -d persons -q -f "$(dirname "$0")/../src/Repositories/PersonsModel.sql"
 fi

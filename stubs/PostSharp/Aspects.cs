@@ -1,5 +1,5 @@
 // Stand-in for PostSharp.Aspects, which is not to be had here: the aspect types that
-// 004_Services uses. PostSharp wove them at build time; AspectProxy weaves them at run time.
+// Services uses. PostSharp wove them at build time; AspectProxy weaves them at run time.
 using System;
 using System.Reflection;
 
