@@ -4,19 +4,19 @@ using System.Linq.Expressions;
 namespace Core.Queries
 {
     [Serializable]
-    public class PersonQuery : Query<Core.Domain.Person>
+    public abstract class Query<T>
     {
-        public string Name { get; set; }       
+        public bool PagingEnabled { get; set; }
+        public string SortColumn { get; set; }
+        public bool SortAscending { get; set; }
+        public int PageNumber { get; set; }
+        public int PageSize { get; set; }
 
-        public override Expression<Func<Core.Domain.Person, bool>> ToExpression()
-        {
-            Expression<Func<Core.Domain.Person, bool>> query = x => true;
+        /// <summary>
+        /// The caller also wants TotalCount
+        /// </summary>
+        public bool Count { get; set; }
 
-            if (!string.IsNullOrWhiteSpace(Name))
-                query = x => x.FirstName.StartsWith(Name) ||
-                             x.LastName.StartsWith(Name);
-
-            return query;
-        }
+        public abstract Expression<Func<T, bool>> ToExpression();
     }
 }
