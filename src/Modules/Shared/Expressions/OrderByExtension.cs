@@ -7,7 +7,7 @@ namespace Shared.Expressions
 {
     public static class OrderByExtension
     {
-        private static IOrderedQueryable<T> OrderBy<T>(this IQueryable<T> query, string memberName, string methodeName)
+        private static IOrderedQueryable<T> OrderBy<T>(this IQueryable<T> query, string memberName, string methodName)
         {
             var parameters = new ParameterExpression[] { Expression.Parameter(typeof(T), String.Empty) };
             PropertyInfo propInfo = typeof(T).GetProperty(memberName);
@@ -15,7 +15,7 @@ namespace Shared.Expressions
 
             return query.Provider.CreateQuery(
                 Expression.Call(
-              typeof(Queryable), methodeName,
+              typeof(Queryable), methodName,
                new Type[] { typeof(T), propInfo.PropertyType },
                query.Expression,
                Expression.Lambda(Expression.Property(parameters[0], propInfo), parameters))

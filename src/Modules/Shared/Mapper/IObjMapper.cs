@@ -6,6 +6,6 @@ namespace Shared.Mappers
     {
         TDestination Map<TDestination>(object source);
         IList<TDestination> MapList<TSource, TDestination>(IList<TSource> list);
-        TDestination Map<TSource, TDestination>(TSource source, TDestination destionation); 
+        TDestination Map<TSource, TDestination>(TSource source, TDestination destination); 
     }
 }
