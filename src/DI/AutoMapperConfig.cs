@@ -8,12 +8,10 @@ namespace DI
     {
         public static MapperConfiguration CreateMapperConfiguration()
         {
-            var mapperConfiguration = new MapperConfiguration(cfg => {
-                cfg.CreateMap<Core.Domain.Person, Core.Dtos.PersonDto>();
-                cfg.CreateMap<Core.Dtos.PersonDto, Core.Domain.Person>();
+            return new MapperConfiguration(cfg => {
+                cfg.CreateMap<Person, PersonDto>();
+                cfg.CreateMap<PersonDto, Person>();
             });
-
-            return mapperConfiguration;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Core.Domain
         public virtual bool Validate()
         {
             BrokenRules.Clear();
-            var results = new List<System.ComponentModel.DataAnnotations.ValidationResult>();
+            var results = new List<ValidationResult>();
             var context = new ValidationContext(this, serviceProvider: null, items: null);
             Validator.TryValidateObject(this, context, results, true);
             foreach (var result in results)

@@ -27,7 +27,7 @@ namespace Core.Messages
             get
             {
                 if (PageSize == 0) return 0;
-                return (int)Math.Ceiling((decimal)TotalCount / (decimal)PageSize);
+                return (int)Math.Ceiling((decimal)TotalCount / PageSize);
             }
             internal set { }
         }

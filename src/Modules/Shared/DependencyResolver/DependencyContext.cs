@@ -1,5 +1,3 @@
-using Shared.DI;
-
 namespace Shared.DI
 {
     public static class DependencyContext
